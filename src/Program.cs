@@ -12,7 +12,7 @@ namespace TalmeRel
         static void Main(string[] args)
         {
 
-            Console.WriteLine("Talratix Command Line file encryption tool\n\n)");
+            Console.WriteLine("Talratix Command Line file encryption tool\n\n");
 
             int intArgsCount = args.Count();            
             string strPlainTextFilePath = "";
@@ -49,9 +49,7 @@ namespace TalmeRel
 
                 //Validate output directory exists
                 string directory = Path.GetDirectoryName(strCypherFilePath);
-                // A bare file name such as "out.enc" yields an empty directory, which
-                // Directory.Exists treats as missing, so the output path must name a folder.
-                if (!Directory.Exists(directory))
+                if (!Directory.Exists(directory == "" ? "." : directory))
                 {
                     Console.WriteLine("Specified cypher file path is not valid");
                     // Both checks always run once arguments are read, so both messages can print
@@ -74,7 +72,7 @@ namespace TalmeRel
                 catch (Exception ex)
                 {
                     // Any exception from encryption is reported in full and mapped to exit code 1.
-                    Console.WriteLine("Decrypt failed: " + ex.ToString());                    
+                    Console.WriteLine("Encrypt failed: " + ex.ToString());                    
                     Environment.ExitCode = 1;
                 }
             }
