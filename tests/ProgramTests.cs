@@ -20,8 +20,7 @@ namespace TalmeRel.Tests
         //--- Runs the built TalmeRel.dll in strDir as a user does
         private (int, string) Run(params string[] args)
         {
-            var objInfo = new ProcessStartInfo("dotnet", new[] { Path.Combine(AppContext.BaseDirectory, "TalmeRel.dll") }) { WorkingDirectory = strDir, RedirectStandardOutput = true };
-            args.ToList().ForEach(objInfo.ArgumentList.Add);
+            var objInfo = new ProcessStartInfo("dotnet", args.Prepend(Path.Combine(AppContext.BaseDirectory, "TalmeRel.dll"))) { WorkingDirectory = strDir, RedirectStandardOutput = true };
             using (Process objProcess = Process.Start(objInfo))
             {
                 string strOutput = objProcess.StandardOutput.ReadToEnd();
